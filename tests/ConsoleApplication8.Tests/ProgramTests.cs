@@ -8,7 +8,7 @@ namespace ConsoleApplication8.Tests
 {
     public class ProgramTests
     {
-        // Starts the built program with `dotnet` in a new empty folder and presses Enter.
+        // Starts the built program with `dotnet` in the given folder and presses Enter.
         static (int ExitCode, string Output) Run(string folder)
         {
             var start = new ProcessStartInfo("dotnet")
