@@ -24,7 +24,7 @@ namespace ConsoleApplication8
 
             string file = "./url.txt";
             // A missing input file exits with code 0 after a three-second pause.
-            if (File.Exists("./url.txt")==false)
+            if (File.Exists(file)==false)
             {
                 Console.WriteLine("                    shell文件缺失，请检查                                  ");
                 System.Threading.Thread.Sleep(3000);
