@@ -84,7 +84,7 @@ namespace ConsoleApplication8
         public static void file_put_contents(string filepath, string str)
         {
             FileStream file = new FileStream(filepath, FileMode.Append);
-            // Uses the same system code page as the input read, so line bytes round-trip
+            // Uses the same encoding as the input read (UTF-8 on .NET), so lines round-trip
             // unchanged.
             byte[] buf = Encoding.Default.GetBytes(str);
             file.Write(buf, 0, buf.Length);
